@@ -28,10 +28,10 @@ public class CampaignMenuScript : MonoBehaviour {
 	
 	/// <summary>
 	/// Starts at the player's achieved level, so the first mission shown is the furthest one
-	/// unlocked.
+	/// unlocked, or the last mission once all are won.
 	/// </summary>
 	public void Opened(){
-		currentLevelID = PlayerModel.instance.getAchievedLevel();
+		currentLevelID = System.Math.Min(PlayerModel.instance.getAchievedLevel(), levels.getLevels().Count - 1);
 		currentLevel = levels.getByIndex(currentLevelID);
 		showLevel();
 	}
