@@ -143,6 +143,7 @@ public class BusinessMenuScript : MonoBehaviour
 
     public void buy() {
         PlayerModel.instance.buyBusinessTicket(currentLevel);
+        showLevel();
     }
     
     /// <summary>
