@@ -70,6 +70,8 @@ public class EquipMenuScript : MonoBehaviour {
 		
 		// Armor has to be added again each time this menu opens.
 		GameManager.instance.hasArmor = false;
+		addArmorButton.SetActive(PlayerModel.instance.getArmory() > 0);
+		armorAdded.SetActive(false);
 	}
 	
 	public void Closed(){
