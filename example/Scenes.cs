@@ -279,7 +279,7 @@ public static class Scenes
 			BornScript south = spawner("Spawner South", level.startPosition + ahead * 40 + right * -10, brown, blue);
 			south.transform.rotation = Quaternion.LookRotation(right);
 			south.startRunning = true;
-			position("Road end", south.transform.position + right * 12).AddComponent<EnemyRemovePositionScript>();
+			position("Road end", south.transform.position + right * 8).AddComponent<EnemyRemovePositionScript>();
 		} else if (level.goalType == "waves") {
 			BornScript waves = spawner("Spawner", level.startPosition + ahead * 30, brown, blue);
 			waves.wavesMode = true;
