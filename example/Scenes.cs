@@ -258,7 +258,7 @@ public static class Scenes
 		foreach (GameObject prefab in new GameObject[] { brown, blue }) {
 			AbstractEnemyScript script = run ? (AbstractEnemyScript)prefab.AddComponent<EnemyRunnerScript>() : prefab.AddComponent<EnemyScript>();
 			script.buddyFeelRadius = 10;
-			script.aimSpeed = 5;
+			script.aimSpeed = 10;
 			script.seePlayerRange = 60;
 			script.walkTime = 4;
 			script.runTime = 15;

@@ -8,15 +8,12 @@ public class vp_FPPlayerEventHandler : MonoBehaviour
 	public HUDMessage HUDText = new HUDMessage();
 
 	/// <summary>
-	/// Shows a text on the HUD; here a console line, and the last one is kept.
+	/// Shows a text on the HUD; here a console line.
 	/// </summary>
 	public class HUDMessage
 	{
-		public string text;
-
 		public void Send(string text)
 		{
-			this.text = text;
 			Console.WriteLine("HUD: " + text);
 		}
 	}

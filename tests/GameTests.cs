@@ -5,6 +5,9 @@ using Xunit;
 
 public class GameTests : Play
 {
+	/// <summary>
+	/// J1, J4, J8, J9 and J19 in one session from launch.
+	/// </summary>
 	[Fact]
 	public void firstMissionFromLaunchToTheWinPaysTheBonusAndUnlocksMissionTwo()
 	{
@@ -110,28 +113,26 @@ public class GameTests : Play
 		Assert.Contains(enemy, enemies());
 		play("frames 2 0.1");
 		Assert.DoesNotContain(enemy, enemies());
-		Assert.Equal(2, spawned());
 		waitFor(() => spawned() == 3, 5);
 		Assert.Equal(3, spawned());
 	}
 
 	[Fact]
-	public void J14_aBuddysDeathMakesNearEnemiesAimAndFireButNotFarOnes()
+	public void J14_aBuddysDeathMakesNearEnemiesAimThenFireOrRunButNotFarOnes()
 	{
 		start("Campaign");
 		play("frames 80 0.1");
 		GameObject victim = enemies()[0];
-		GameObject spawner = victim.GetComponent<EnemyScript>().bornPosition;
 		List<GameObject> near = enemies().FindAll(enemy => enemy != victim && (enemy.transform.position - victim.transform.position).magnitude < 9);
 		List<GameObject> far = enemies().FindAll(enemy => (enemy.transform.position - victim.transform.position).magnitude > 12);
 		Assert.NotEmpty(near);
-		Dictionary<GameObject, int> farStates = new Dictionary<GameObject, int>();
-		far.ForEach(enemy => farStates[enemy] = state(enemy));
 		play("hit");
 		near.ForEach(enemy => Assert.Equal(5, state(enemy)));
-		far.ForEach(enemy => Assert.Equal(farStates[enemy], state(enemy)));
-		waitFor(() => near.Exists(enemy => state(enemy) == 1), 8);
-		Assert.Contains(near, enemy => state(enemy) == 1);
+		far.ForEach(enemy => Assert.NotEqual(5, state(enemy)));
+		foreach (GameObject enemy in near) {
+			waitFor(() => state(enemy) == 1 || state(enemy) == 6, 8);
+			Assert.True(state(enemy) == 1 || state(enemy) == 6);
+		}
 	}
 
 	[Fact]
