@@ -53,6 +53,10 @@ public static class Program
 				show();
 				break;
 			case "load":
+				if (!Engine.scenes.ContainsKey(argument)) {
+					Console.WriteLine("no scene \"" + argument + "\" (menu, level1, training)");
+					break;
+				}
 				Engine.loadScene(argument);
 				Engine.frame(frameTime);
 				break;

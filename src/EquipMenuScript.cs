@@ -154,8 +154,8 @@ public class EquipMenuScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Uses one armor from stock. Hiding the button limits this to once per opening, and Start
-	/// hides it when the stock is 0 or less.
+	/// Uses one armor from stock. Hiding the button limits this to once per opening, and Start and
+	/// Opened hide it when the stock is 0 or less.
 	/// </summary>
 	public void addArmor(){
 		PlayerModel.instance.setArmory(PlayerModel.instance.getArmory() - 1);
