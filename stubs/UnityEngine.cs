@@ -11,6 +11,29 @@ namespace UnityEngine
 	{
 		public string name;
 
+		/// <summary>
+		/// As in Unity, a destroyed object, or a component of one, compares equal to null.
+		/// </summary>
+		public static bool operator ==(Object a, Object b)
+		{
+			return isNull(a) || isNull(b) ? isNull(a) && isNull(b) : ReferenceEquals(a, b);
+		}
+
+		public static bool operator !=(Object a, Object b)
+		{
+			return !(a == b);
+		}
+
+		private static bool isNull(Object obj)
+		{
+			return ReferenceEquals(obj, null) || obj.isDestroyed;
+		}
+
+		internal virtual bool isDestroyed
+		{
+			get { return false; }
+		}
+
 		public static void Destroy(Object obj)
 		{
 			Engine.destroyed.Add((GameObject)obj);
@@ -111,6 +134,24 @@ namespace UnityEngine
 			get { return this; }
 		}
 
+		internal bool destroyed;
+
+		internal override bool isDestroyed
+		{
+			get { return destroyed; }
+		}
+
+		/// <summary>
+		/// Marks the object and its children destroyed.
+		/// </summary>
+		internal void markDestroyed()
+		{
+			destroyed = true;
+			foreach (Transform child in transform.children) {
+				child.gameObject.markDestroyed();
+			}
+		}
+
 		/// <summary>
 		/// Active when it and its parents are, in the scene (a prefab never is).
 		/// </summary>
@@ -204,6 +245,11 @@ namespace UnityEngine
 		public string tag
 		{
 			get { return gameObject.tag; }
+		}
+
+		internal override bool isDestroyed
+		{
+			get { return gameObject.destroyed; }
 		}
 
 		public Collider collider
@@ -308,7 +354,12 @@ namespace UnityEngine
 		/// </summary>
 		public static void loadScene(string name)
 		{
-			roots.RemoveAll(root => !kept.Contains(root));
+			foreach (GameObject root in roots.ToArray()) {
+				if (!kept.Contains(root)) {
+					roots.Remove(root);
+					root.markDestroyed();
+				}
+			}
 			pendingScene = null;
 			loading = true;
 			try {
@@ -346,6 +397,7 @@ namespace UnityEngine
 				}
 				roots.Remove(gameObject);
 				kept.Remove(gameObject);
+				gameObject.markDestroyed();
 			}
 			destroyed.Clear();
 			if (pendingScene != null) {

@@ -202,6 +202,9 @@ public class MenuTests : Play
 		Assert.Contains("application: loading training", printed);
 		Assert.Contains("HUD: Training", printed);
 		Assert.True(shown("AdvancedPlayerMobile"));
+		printed = play("load menu\nclick Training\nclick Start\nframes 1");
+		Assert.Contains("HUD: Training", printed);
+		Assert.DoesNotContain("error:", printed);
 	}
 
 	[Fact]

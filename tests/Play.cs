@@ -23,7 +23,6 @@ public abstract class Play : IDisposable
 		}
 		typeof(NativeScript).GetField("firstObject", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
 		((HashSet<GameObject>)typeof(Engine).GetField("kept", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-		SoundEffects.instance = null;
 		Engine.quitRequested = false;
 		Time.timeScale = 1;
 		Time.time = 0;
