@@ -142,6 +142,11 @@ public static class Program
 		}
 		Console.WriteLine("buttons: " + string.Join(", ", buttons));
 		Console.WriteLine("enemies alive: " + livingEnemies().Count);
+		GameObject player = GameObject.Find("AdvancedPlayerMobile");
+		if (player != null) {
+			vp_FPPlayerDamageHandler health = player.GetComponent<vp_FPPlayerDamageHandler>();
+			Console.WriteLine("health: " + health.m_CurrentHealth.ToString("0.##", CultureInfo.InvariantCulture) + " of " + health.MaxHealth.ToString("0.##", CultureInfo.InvariantCulture));
+		}
 		PlayerModel wallet = PlayerModel.instance;
 		Console.WriteLine("wallet: money " + wallet.getMoney() + ", gold " + wallet.getGold() + ", kits " + wallet.getAids() + ", armor " + wallet.getArmory());
 	}

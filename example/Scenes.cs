@@ -74,7 +74,7 @@ public static class Scenes
 		gunHelper.walkRotation = new Vector3(60, 0, 0);
 		gunHelper.aimPosition = new Vector3(0.2f, 1.4f, 0.3f);
 		gunHelper.firePosition = new Vector3(0.2f, 1.4f, 0.4f);
-		enemy.AddComponent<vp_Shooter>();
+		enemy.AddComponent<vp_Shooter>().damage = 0.05f;
 		Collider collider = enemy.AddComponent<Collider>();
 		collider.center = new Vector3(0, 1, 0);
 		collider.size = new Vector3(1, 2, 1);

@@ -23,6 +23,19 @@ public class vp_FPPlayerDamageHandler : MonoBehaviour
 {
 	public float MaxHealth = 1;
 	public float m_CurrentHealth = 1;
+	private bool dead;
+
+	/// <summary>
+	/// At 0 health or less the player dies: the death menu opens, once.
+	/// </summary>
+	public void Damage(float damage)
+	{
+		m_CurrentHealth -= damage;
+		if (m_CurrentHealth <= 0 && !dead) {
+			dead = true;
+			GameObject.Find("RootUI").GetComponent<vp_UFPSMobileDemo>().openDeathMenu();
+		}
+	}
 }
 
 public class vp_Shooter : MonoBehaviour
@@ -31,6 +44,8 @@ public class vp_Shooter : MonoBehaviour
 	/// Shots a second.
 	/// </summary>
 	public float firingRate = 1;
+	public float damage;
+	public float range = 100;
 	private float nextFireTime;
 	private Vector3 weaponPositionFix;
 
@@ -40,7 +55,19 @@ public class vp_Shooter : MonoBehaviour
 			return;
 		}
 		nextFireTime = Time.time + 1 / firingRate;
-		Console.WriteLine(name + " fires");
+		// From the muzzle, 1 up and 1.2 ahead, so the shooter's own collider is not hit.
+		Vector3 forward = transform.rotation * Vector3.forward;
+		Vector3 muzzle = transform.position + new Vector3(0, 1, 0) + forward * 1.2f;
+		RaycastHit hit;
+		if (!Physics.Linecast(muzzle, muzzle + forward * range, out hit)) {
+			Console.WriteLine(name + " fires and misses");
+			return;
+		}
+		Console.WriteLine(name + " fires and hits " + hit.collider.name);
+		vp_FPPlayerDamageHandler target = hit.collider.GetComponent<vp_FPPlayerDamageHandler>();
+		if (target != null) {
+			target.Damage(damage);
+		}
 	}
 
 	public void setWeaponPostionFix(Vector3 offset)

@@ -135,6 +135,30 @@ public class GameTests : Play
 		}
 	}
 
+	/// <summary>
+	/// Every five seconds a kill alerts the dead enemy's buddies, which aim and fire at the player.
+	/// </summary>
+	[Fact]
+	public void J14_alertedEnemiesShootThePlayerAKitHealsAndUnderFireThePlayerDies()
+	{
+		play("click Training\nclick Start");
+		vp_FPPlayerDamageHandler damage = GameObject.Find("AdvancedPlayerMobile").GetComponent<vp_FPPlayerDamageHandler>();
+		Func<Func<bool>, string> underFire = until => {
+			string printed = "";
+			for (int i = 0; i < 30 && !until(); i++) {
+				printed += play("frames 50 0.1\nhit");
+			}
+			return printed;
+		};
+		underFire(() => damage.m_CurrentHealth < 1);
+		float hurt = damage.m_CurrentHealth;
+		Assert.True(hurt < 1);
+		int shots = play("click Kits").Split("hits AdvancedPlayerMobile").Length - 1;
+		Assert.Equal(Math.Min(1, hurt + 0.3f) - shots * 0.05f, damage.m_CurrentHealth, 3);
+		Assert.Equal(1, PlayerModel.instance.getAids());
+		Assert.Contains("menu: death", underFire(() => vp_TimeUtility.Paused));
+	}
+
 	[Fact]
 	public void J14_runnersRunAlongTheirSpawnersDirection()
 	{
