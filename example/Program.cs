@@ -127,7 +127,8 @@ public static class Program
 			UILabel label = gameObject.GetComponent<UILabel>();
 			TextMesh textMesh = gameObject.GetComponent<TextMesh>();
 			if (label != null) {
-				Console.WriteLine("label " + gameObject.name + ": " + label.text);
+				string colour = string.Format(CultureInfo.InvariantCulture, "({0:0.00}, {1:0.00}, {2:0.00})", label.color.r, label.color.g, label.color.b);
+				Console.WriteLine("label " + gameObject.name + ": " + label.text + (colour == "(1.00, 1.00, 1.00)" ? "" : " in colour " + colour));
 			}
 			if (textMesh != null) {
 				Console.WriteLine("text " + gameObject.name + ": " + textMesh.text);
@@ -141,7 +142,13 @@ public static class Program
 			buttons.Add(button.name);
 		}
 		Console.WriteLine("buttons: " + string.Join(", ", buttons));
-		Console.WriteLine("enemies alive: " + livingEnemies().Count);
+		string[] poses = { "walk", "fire", "look", "die", "state 4", "aim", "run" };
+		foreach (GameObject enemy in Engine.activeObjects().FindAll(gameObject => gameObject.tag == "Enemy")) {
+			int state = enemy.GetComponent<Animator>().GetInteger("state");
+			Vector3 position = enemy.transform.position;
+			Console.WriteLine("enemy " + enemy.name + ": " + (state >= 0 && state < poses.Length ? poses[state] : "freeze") + " at ("
+				+ (int)Math.Round(position.x) + ", " + (int)Math.Round(position.y) + ", " + (int)Math.Round(position.z) + ")");
+		}
 		GameObject player = GameObject.Find("AdvancedPlayerMobile");
 		if (player != null) {
 			vp_FPPlayerDamageHandler health = player.GetComponent<vp_FPPlayerDamageHandler>();

@@ -215,9 +215,9 @@ public class MenuTests : Play
 		Assert.Equal(2, state(first));
 		waitFor(() => state(first) == 0, 6);
 		Assert.Equal(0, state(first));
-		play("hit");
-		Assert.Equal(3, state(first));
-		Assert.Equal(5, state(second));
+		string shownPoses = play("hit\nshow");
+		Assert.Contains("enemy Menu Soldier 1: die at (3, 0, 10)", shownPoses);
+		Assert.Contains("enemy Menu Soldier 2: aim at (6, 0, 10)", shownPoses);
 		play("frames 32 0.1");
 		Assert.False(shown("Menu Soldier 1"));
 		Assert.True(shown("Menu Soldier 2"));
