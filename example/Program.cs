@@ -82,15 +82,14 @@ public static class Program
 		Console.WriteLine("no button \"" + name + "\" is shown");
 	}
 
+	private static List<GameObject> enemies()
+	{
+		return Engine.activeObjects().FindAll(gameObject => gameObject.tag == "Enemy");
+	}
+
 	private static List<GameObject> livingEnemies()
 	{
-		List<GameObject> living = new List<GameObject>();
-		foreach (GameObject gameObject in Engine.activeObjects()) {
-			if (gameObject.tag == "Enemy" && gameObject.GetComponent<Animator>().GetInteger("state") != 3) {
-				living.Add(gameObject);
-			}
-		}
-		return living;
+		return enemies().FindAll(enemy => enemy.GetComponent<Animator>().GetInteger("state") != 3);
 	}
 
 	/// <summary>
@@ -143,7 +142,7 @@ public static class Program
 		}
 		Console.WriteLine("buttons: " + string.Join(", ", buttons));
 		string[] poses = { "walk", "fire", "look", "die", "state 4", "aim", "run" };
-		foreach (GameObject enemy in Engine.activeObjects().FindAll(gameObject => gameObject.tag == "Enemy")) {
+		foreach (GameObject enemy in enemies()) {
 			int state = enemy.GetComponent<Animator>().GetInteger("state");
 			Vector3 position = enemy.transform.position;
 			Console.WriteLine("enemy " + enemy.name + ": " + (state >= 0 && state < poses.Length ? poses[state] : "freeze") + " at ("
