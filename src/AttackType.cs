@@ -107,18 +107,26 @@ public class AttackType : AbstractType {
 	}
 	
 	/// <summary>
-	/// Kill and headshot earnings are paid through addMoney as count × earningAmmount, and the
-	/// level is won. Any other earning type, including non-business levels, means the target was
-	/// missed, so the player dies.
+	/// Kill and headshot earnings are paid as count × earningAmmount, in gold where possibleEarnings
+	/// is gold and as money otherwise, and the level is won. Any other earning type, including
+	/// non-business levels, means the target was missed, so the player dies.
 	/// </summary>
 	public override void timerFinished(){
 		
 		if(GameManager.instance.getCurrentLevel().earningType == "kill"){
-			PlayerModel.instance.addMoney(currentKillsCount * GameManager.instance.getCurrentLevel().earningAmmount);
+			if(GameManager.instance.getCurrentLevel().possibleEarnings == "gold"){
+				PlayerModel.instance.setGold(PlayerModel.instance.getGold() + currentKillsCount * GameManager.instance.getCurrentLevel().earningAmmount);
+			}else{
+				PlayerModel.instance.addMoney(currentKillsCount * GameManager.instance.getCurrentLevel().earningAmmount);
+			}
 
 			GameManager.instance.doWinAction();
 		}else if(GameManager.instance.getCurrentLevel().earningType == "headshot"){
-			PlayerModel.instance.addMoney(currentheadshotsCount * GameManager.instance.getCurrentLevel().earningAmmount);
+			if(GameManager.instance.getCurrentLevel().possibleEarnings == "gold"){
+				PlayerModel.instance.setGold(PlayerModel.instance.getGold() + currentheadshotsCount * GameManager.instance.getCurrentLevel().earningAmmount);
+			}else{
+				PlayerModel.instance.addMoney(currentheadshotsCount * GameManager.instance.getCurrentLevel().earningAmmount);
+			}
 			GameManager.instance.doWinAction();
 		}else{
 			GameManager.instance.doDeathAction();

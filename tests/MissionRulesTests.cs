@@ -17,6 +17,16 @@ public class MissionRulesTests : Play
 		Assert.Contains("menu: win", play("frames 30 0.1"));
 		Assert.Equal(3000 - 650 + 400, PlayerModel.instance.getMoney());
 		Assert.Equal(0, PlayerModel.instance.getAchievedLevel());
+
+		// Where the contract pays gold, the bar's gold is what the wallet gets.
+		BusinessLevels.instance.getByIndex(0).possibleEarnings = "gold";
+		PlayerPrefs.SetString("business_ticket_locked_till_0", "");
+		play("load menu");
+		start("Contracts");
+		hit(2);
+		Assert.Equal("400", text("MenuBar"));
+		Assert.Contains("menu: win", play("frames 910 0.1"));
+		Assert.Equal(3 + 400, PlayerModel.instance.getGold());
 	}
 
 	[Fact]
