@@ -251,7 +251,7 @@ public class Snipers
             {
                 boughtSnipers.Add(index, entry.Key);
 
-                if (firstBoughtSniperIndex == 0) {
+                if (index == 0) {
                     firstBoughtSniperIndex = index;
                 }
 

@@ -167,6 +167,7 @@ public class MenuTests : Play
 		PlayerModel.instance.setArmory(2);
 		play("click Equip\nclick Next");
 		Assert.Equal("SV-98 - 10000$", text("Rifle"));
+		Assert.Equal(0, Snipers.instance.firstBoughtSniperIndex);
 		Assert.False(shown("Start"));
 		Assert.Equal("You have no ammo, please add to start game", text("Message"));
 		play("click Buy ammo");
