@@ -77,7 +77,7 @@ public class EquipMenuScript : MonoBehaviour {
 	public void Closed(){
 		
 		Debug.Log(current);
-		currentSniper = snipers.getByIndex(current);
+		currentSniper = snipers.find(getBoughtSniperNameByIndex(current));
 		currentSniper.gameObject.SetActive(false);
 		// With the selection cleared, Update returns early while the menu is closed.
 		currentSniper = null;
