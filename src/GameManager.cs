@@ -44,7 +44,7 @@ public class GameManager {
 		
 	
 		// The business ticket is used when the game starts, whatever the outcome.
-		if(instance.currentLevel.type == "business"){
+		if(instance.getCurrentLevel().type == "business"){
 			PlayerModel.instance.setBusinessTicketUsed(instance.currentLevel);
 		}
 		
