@@ -6,7 +6,7 @@ using Xunit;
 public class GameTests : Play
 {
 	/// <summary>
-	/// J1, J4, J8, J9 and J19 in one session from launch.
+	/// The campaign, equip, start, win and progress in one session from launch.
 	/// </summary>
 	[Fact]
 	public void firstMissionFromLaunchToTheWinPaysTheBonusAndUnlocksMissionTwo()
@@ -24,7 +24,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J11_playerStartsAtTheLevelsPlaceWithTheHintArmorAndKits()
+	public void playerStartsAtTheLevelsPlaceWithTheHintArmorAndKits()
 	{
 		PlayerModel.instance.setArmory(1);
 		string printed = play("click Campaign\nclick Play\nclick Add armor\nclick Buy ammo\nclick Start\nframes 1");
@@ -39,7 +39,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J12_sitAndStandAndFirstAidAsTheirCommentsSay()
+	public void sitAndStandAndFirstAidAsTheirCommentsSay()
 	{
 		start("Campaign");
 		Transform player = GameObject.Find("AdvancedPlayerMobile").transform;
@@ -64,7 +64,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J13_normalSpawnersKeepTheirLimitAliveAndRefillAfterADeath()
+	public void normalSpawnersKeepTheirLimitAliveAndRefillAfterADeath()
 	{
 		start("Campaign");
 		Assert.Equal(2, enemies().Count);
@@ -79,7 +79,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J13_wavesReleaseTheirGrowingQuotaAndWinAfterTheLastWave()
+	public void wavesReleaseTheirGrowingQuotaAndWinAfterTheLastWave()
 	{
 		startMission(1);
 		play("frames 30 0.1");
@@ -94,7 +94,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J14_enemyLooksWalksAndDiesThenItsSpawnerReplacesIt()
+	public void enemyLooksWalksAndDiesThenItsSpawnerReplacesIt()
 	{
 		start("Campaign");
 		GameObject enemy = enemies()[0];
@@ -118,7 +118,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J14_aBuddysDeathMakesNearEnemiesAimThenFireOrRunButNotFarOnes()
+	public void aBuddysDeathMakesNearEnemiesAimThenFireOrRunButNotFarOnes()
 	{
 		start("Campaign");
 		play("frames 80 0.1");
@@ -139,7 +139,7 @@ public class GameTests : Play
 	/// Every five seconds a kill alerts the dead enemy's buddies, which aim and fire at the player.
 	/// </summary>
 	[Fact]
-	public void J14_alertedEnemiesShootThePlayerAKitHealsAndUnderFireThePlayerDies()
+	public void alertedEnemiesShootThePlayerAKitHealsAndUnderFireThePlayerDies()
 	{
 		play("click Training\nclick Start");
 		vp_FPPlayerDamageHandler damage = GameObject.Find("AdvancedPlayerMobile").GetComponent<vp_FPPlayerDamageHandler>();
@@ -160,7 +160,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J14_runnersRunAlongTheirSpawnersDirection()
+	public void runnersRunAlongTheirSpawnersDirection()
 	{
 		startMission(3);
 		GameObject runner = enemies()[0];
@@ -172,7 +172,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J15_aHitCountsAShotTheHeadshotShoutsAndTheKillCountsOnce()
+	public void aHitCountsAShotTheHeadshotShoutsAndTheKillCountsOnce()
 	{
 		start("Contracts", 1);
 		GameObject enemy = enemies()[0];
@@ -187,7 +187,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J17_survivalIsWonWhenItsTimeIsUpAndNotBefore()
+	public void survivalIsWonWhenItsTimeIsUpAndNotBefore()
 	{
 		Assert.Contains("HUD: You need to survive", startMission(2));
 		Assert.DoesNotContain("menu:", play("frames 595 0.1"));
@@ -197,7 +197,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J17_aTimedKillMissionDiesAtItsTimeButNotAfterItIsWon()
+	public void aTimedKillMissionDiesAtItsTimeButNotAfterItIsWon()
 	{
 		startMission(5);
 		hit(3);
@@ -212,7 +212,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J18_runnersEnteringTheBuildingKillThePlayerAndTheRoadEndRemovesThem()
+	public void runnersEnteringTheBuildingKillThePlayerAndTheRoadEndRemovesThem()
 	{
 		Assert.Contains("HUD: Don't let enemies to run away", startMission(3));
 		GameObject southRunner = enemies().Find(enemy => enemy.GetComponent<EnemyRunnerScript>().bornPosition.name == "Spawner South");
@@ -222,7 +222,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J19_aContractsTicketIsUsedAtTheStartAndLocksItForItsDays()
+	public void aContractsTicketIsUsedAtTheStartAndLocksItForItsDays()
 	{
 		start("Contracts");
 		Assert.False(PlayerModel.instance.isBusinessTicketBought(0));
@@ -233,7 +233,7 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void J19_theShotWithTheLastRoundGoneShowsNoAmmo()
+	public void theShotWithTheLastRoundGoneShowsNoAmmo()
 	{
 		play("click Campaign\nclick Play");
 		Snipers.instance.find("SVD").setAmmoCount(1);

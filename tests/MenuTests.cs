@@ -4,7 +4,7 @@ using Xunit;
 public class MenuTests : Play
 {
 	[Fact]
-	public void J1_mainMenuOpensEachPageAndBackWalksTheHistory()
+	public void mainMenuOpensEachPageAndBackWalksTheHistory()
 	{
 		foreach (string page in new string[] { "Campaign:CampaignMenu", "Contracts:ContractsMenu", "Training:TrainingMenu", "Market:MarketMenu", "Equip:EquipMenu" }) {
 			play("click " + page.Split(':')[0]);
@@ -28,7 +28,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J2_laterMenuLoadsShowAnInterstitialThroughTheSurvivingNativeScript()
+	public void laterMenuLoadsShowAnInterstitialThroughTheSurvivingNativeScript()
 	{
 		Assert.Equal(1, PlayerPrefs.GetInt("allow_ads"));
 		Assert.Equal("ad: interstitial shown\n", play("load menu").Replace("\r", ""));
@@ -36,7 +36,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J3_firstRunSeedsTheWalletAndTheHeaderShowsWhatIsSaved()
+	public void firstRunSeedsTheWalletAndTheHeaderShowsWhatIsSaved()
 	{
 		Assert.Equal(new string[] { "0", "2", "3", "3000" }, new string[] { text("Armor"), text("Kits"), text("Gold"), text("Money") });
 		Assert.Equal(0, PlayerModel.instance.getAchievedLevel());
@@ -47,7 +47,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J4_campaignOpensAtTheFurthestUnlockedMissionAndLocksTheRest()
+	public void campaignOpensAtTheFurthestUnlockedMissionAndLocksTheRest()
 	{
 		PlayerModel.instance.setAchievedLevel(2);
 		play("click Campaign");
@@ -81,7 +81,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J5_contractsShowOneOfBuyPlayLockedOrNoMoney()
+	public void contractsShowOneOfBuyPlayLockedOrNoMoney()
 	{
 		play("click Contracts");
 		Assert.Equal(new string[] { "Price: 650$", "money", "Each kill will bring 200$ profit", "1:30" }, new string[] { text("Price"), text("Earnings"), text("Description"), text("Duration") });
@@ -117,7 +117,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J6_trainingBrowsesEveryRifleAndMakesTheTrainingLevelCurrent()
+	public void trainingBrowsesEveryRifleAndMakesTheTrainingLevelCurrent()
 	{
 		play("click Training\nclick Next\nclick Next");
 		Assert.Equal(new string[] { "SVD Pro", "zoom: middle", "clip size: 5", "accuracy: middle" }, new string[] { text("Rifle"), text("Zoom"), text("Clip"), text("Accuracy") });
@@ -128,7 +128,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J7_marketNextShowsTheSecondRifleModelAndBuyingChargesAndMarksIt()
+	public void marketNextShowsTheSecondRifleModelAndBuyingChargesAndMarksIt()
 	{
 		play("click Market");
 		Assert.True(shown("SVD") && shown("Bought") && !shown("Buy"));
@@ -161,7 +161,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J8_equipBrowsesBoughtRiflesAndStartsOnlyWithAmmo()
+	public void equipBrowsesBoughtRiflesAndStartsOnlyWithAmmo()
 	{
 		Snipers.instance.find("SV-98").setIsBought(1);
 		PlayerModel.instance.setArmory(2);
@@ -197,7 +197,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J9_startLoadsTheCurrentLevelsScene()
+	public void startLoadsTheCurrentLevelsScene()
 	{
 		string printed = play("click Training\nclick Start\nframes 1");
 		Assert.Contains("application: loading training", printed);
@@ -209,7 +209,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J10_menuEnemyIdlesDiesWhenHitAndAlertsItsBuddy()
+	public void menuEnemyIdlesDiesWhenHitAndAlertsItsBuddy()
 	{
 		GameObject first = GameObject.Find("Menu Soldier 1");
 		GameObject second = GameObject.Find("Menu Soldier 2");
@@ -225,7 +225,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J10_titlePulsesAndTheGuiTextIsDrawn()
+	public void titlePulsesAndTheGuiTextIsDrawn()
 	{
 		Color start = GameObject.Find("Title").GetComponent<UILabel>().color;
 		play("frames 10");
@@ -235,7 +235,7 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void J20_registriesByIndexAndNameAndTheSavedLevelCounter()
+	public void registriesByIndexAndNameAndTheSavedLevelCounter()
 	{
 		Assert.Same(Levels.instance.getLevels()["Mission 3"], Levels.instance.getByIndex(2));
 		Assert.Null(Levels.instance.getByIndex(19));

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J16 and J19: the five mission types and the four business earning types, win or death, what is
+/// The five mission types and the four business earning types, win or death, what is
 /// paid and what the menu bar shows.
 /// </summary>
 public class MissionRulesTests : Play
@@ -59,7 +59,7 @@ public class MissionRulesTests : Play
 	}
 
 	[Fact]
-	public void J16_headshotWinEarningsIgnoreKillsAndPayFiveGoldAtFifteenHeadshots()
+	public void headshotWinEarningsIgnoreKillsAndPayFiveGoldAtFifteenHeadshots()
 	{
 		start("Contracts", 5);
 		hit(2, "body");
@@ -98,7 +98,7 @@ public class MissionRulesTests : Play
 	}
 
 	[Fact]
-	public void J19_progressAndBonusComeOnlyWithTheFirstClear()
+	public void progressAndBonusComeOnlyWithTheFirstClear()
 	{
 		PlayerModel.instance.setAchievedLevel(3);
 		start("Campaign", 16);
